@@ -4,21 +4,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Obsalin.Shared;
-using Z.ExtensionMethods;
 using Newtonsoft.Json;
-using Serenity;
 using AngleSharp;
-using Obsalin.Base;
 using WebView2.DevTools.Dom;
-using Microsoft.Web.WebView2.Core.DevToolsProtocolExtension.DOM;
-using Mapster;
 using HtmlElement = WebView2.DevTools.Dom.HtmlElement;
 
 namespace Obsalin
 {
     public partial class FrmRealstateviewComAu : FrmWithCallBack
     {
-        private async void ScrollAndNextPage()
+        private async void ScrollListAndNextPage()
         {
             int id = 0;
             try
@@ -161,7 +156,7 @@ namespace Obsalin
                 }
 
                 id = 25;
-                if (!Session.IsStopScroll) ScrollAndNextPage();
+                if (!Session.IsStopScroll) ScrollListAndNextPage();
             }
             catch (Exception ex)
             {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Obsalin.Fobs.Entities;
 using Obsalin.Fobs.Managements.Core;
 using Obsalin.Fobs.Managements.Core.Logging;
 using Obsalin.Fobs.Managements.Core.Utilities;
@@ -8,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using WebView2.DevTools.Dom;
-using ObsalinManager.Entities.Fobs.Entities;
 using AngleSharp.Dom;
 using System.Collections.Generic;
 namespace Obsalin
@@ -192,18 +190,16 @@ namespace Obsalin
                 //取出前五有用信息
                 for (int i = 0; i < 5; i++)
                 {
-                    // Each used article is removed from lis, so FirstOrDefault moves forward. An
-                    // article with no href child is not removed, so the remaining passes keep
-                    // hitting it and skip.
+                    // Each article is removed from lis once looked at, so FirstOrDefault moves
+                    // forward, also past an article with no href child.
                     var o = lis.FirstOrDefault();
                     if (o == null)
                         continue;
                     var x = o.Children.ToArray().Where(c => c.OuterHTML.ToLower().Contains("href"));
-                    if (x == null || !x.Any())
-                        continue;
-                    m_Store.Add(x.FirstOrDefault().dataset["url"]);
                     //移除已经添加的对象节点
                     lis.Remove(o);
+                    if (x == null || !x.Any())
+                        continue;
                     await Task.Run(() =>
                     {
                         //循环取出其他属性的产生方法
@@ -218,8 +214,7 @@ namespace Obsalin
                     });
 
                 }
-                // Entries that do not start with "http" are dropped, including a relative first
-                // url added above.
+                // Entries that do not start with "http" are dropped.
                 m_Store.RemoveAll(dd => !dd.StartsWith("http"));
                 //输出抓取和提交
                 if (m_Store.Count > 0)
@@ -231,8 +226,6 @@ namespace Obsalin
                     await m_CD.PostLinkAsync(m_Store);
                     gridHandle.BeginInvoke(new Action(() =>
                     {
-                        gridHandle.Items.RemoveAt(0);
-                        timer_Tick(this.timer, null);
                         MainForm.Log(url + "抓取详情链接成功,等待进入下一URL", MainForm.LogType.Info);
                         XmlHelper.Xmllogs(url, "Demo.htm");
 

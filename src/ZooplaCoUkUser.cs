@@ -26,4 +26,17 @@ namespace Obsalin
         public ZooplaCoUkShowroomAddress showroom_address { get; set; }
         public string verification_status { get; set; }
     }
+
+    public class ZooplaCoUkUserImages
+    {
+        public string id { get; set; }
+        public string url { get; set; }
+    }
+
+    public class ZooplaCoUkShowroomAddress
+    {
+        public string address { get; set; }
+        public string city { get; set; }
+        public string zip_code { get; set; }
+    }
 }
