@@ -106,6 +106,7 @@ namespace Obsalin
             timerSaveSetting.Stop();
             m_Cts.ForEach(cts => cts.Cancel());
             m_Cts.Clear();
+            t30000000(BaseConfig<TranslationText>.Current.Stopped);
             SaveSession(true);
         }
 

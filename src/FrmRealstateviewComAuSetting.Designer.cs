@@ -96,6 +96,7 @@ namespace Obsalin
             Place(this.TabFilters, this.LblFilterUrls, 10, 10, 400);
             Place(this.TabFilters, this.FilterUrls, 10, 40, 540);
             this.FilterUrls.Multiline = true;
+            this.FilterUrls.AcceptsReturn = true;
             this.FilterUrls.ScrollBars = ScrollBars.Both;
             this.FilterUrls.Height = 360;
             // 

@@ -17,6 +17,7 @@ namespace Obsalin
         public string GoToPage { get; set; } = "Go to page";
         public string LinkNextPageNotFound { get; set; } = "Link to the next page not found";
         public string Waiting { get; set; } = "Waiting {0} s";
+        public string Stopped { get; set; } = "Stopped";
         public string Options { get; set; } = "Options";
         public string Filters { get; set; } = "Filters";
         public string Login { get; set; } = "Login";

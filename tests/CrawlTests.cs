@@ -39,7 +39,7 @@ namespace Obsalin.Tests
             var port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             var stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/crawl_server.py");
-            var server = Process.Start(new ProcessStartInfo("python3", $"\"{stub}\" {port} record.jsonl") { UseShellExecute = false });
+            var server = Process.Start(new ProcessStartInfo("python3", $"\"{stub}\" {port} record.jsonl") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             address = $"http://127.0.0.1:{port}/";
             for (var tries = 0; ; tries++)
             {
@@ -61,27 +61,33 @@ namespace Obsalin.Tests
             Run(async () =>
             {
                 var server = Serve(out var address);
-                var first = Page("a1", 6, "<div id='paginationPlaceholder'>1-3</div><button data-sw8='7' data-url='a2.html'>pager-next</button>");
-                Page("a2", 6, "<div id='paginationPlaceholder'>2-3</div>");
-                var second = Page("b1", 6);
-                var form = new FrmRealstateviewComAu();
-                form.Show();
-                form.m_CD.Server = address;
-                form.Session.Cfg.IntervalListMin = form.Session.Cfg.IntervalListMax = 0;
-                form.Session.Cfg.FilterUrls = first + "\n" + second;
-                form.SetupBrowser();
-                form.BtnProses_Click1(form, EventArgs.Empty);
+                try
+                {
+                    var first = Page("a1", 6, "<div id='paginationPlaceholder'>1-3</div><button data-sw8='7' data-url='a2.html'>pager-next</button>");
+                    Page("a2", 6, "<div id='paginationPlaceholder'>2-3</div>");
+                    var second = Page("b1", 6);
+                    var form = new FrmRealstateviewComAu();
+                    form.Show();
+                    form.m_CD.Server = address;
+                    form.Session.Cfg.IntervalListMin = form.Session.Cfg.IntervalListMax = 0;
+                    form.Session.Cfg.FilterUrls = first + "\n" + second;
+                    form.SetupBrowser();
+                    form.BtnProses_Click1(form, EventArgs.Empty);
 
-                Get<Button>(form, "BtnActions").PerformClick();
-                await Until(() => !form.Session.IsProcessing, 60);
+                    Get<Button>(form, "BtnActions").PerformClick();
+                    await Until(() => !form.Session.IsProcessing, 60);
 
-                server.Kill();
-                Assert.Empty(Get<ListBox>(form, "gridHandle").Items);
-                var received = File.ReadAllLines("record.jsonl").Select(JObject.Parse).ToList();
-                var links = received.Where(r => (string)r["path"] == "/").Select(r => string.Join(" ", r["body"]));
-                Assert.Equal(new[] { Links("a1"), Links("a2"), Links("b1") }, links);
-                var uploads = received.Where(r => (string)r["path"] == "/gzip_upload2").Select(r => (string)r["body"]["url"]);
-                Assert.Equal(new[] { first, second }, uploads);
+                    Assert.Empty(Get<ListBox>(form, "gridHandle").Items);
+                    var received = File.ReadAllLines("record.jsonl").Select(JObject.Parse).ToList();
+                    var links = received.Where(r => (string)r["path"] == "/").Select(r => string.Join(" ", r["body"]));
+                    Assert.Equal(new[] { Links("a1"), Links("a2"), Links("b1") }, links);
+                    var uploads = received.Where(r => (string)r["path"] == "/gzip_upload2").Select(r => (string)r["body"]["url"]);
+                    Assert.Equal(new[] { first, second }, uploads);
+                }
+                finally
+                {
+                    server.Kill();
+                }
             });
         }
 
