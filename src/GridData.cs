@@ -6,7 +6,8 @@ using System.Windows.Forms;
 namespace Obsalin
 {
     /// <summary>
-    /// What a grid shows (Datas); setting AdaPerubahan (changed) redraws the grid on the UI thread.
+    /// What a grid shows (Datas); setting AdaPerubahan (changed) redraws the grid on the UI thread,
+    /// once for all the changes made before that redraw runs.
     /// </summary>
     public class GridData<T>
     {
@@ -26,10 +27,13 @@ namespace Obsalin
             get { return adaPerubahan; }
             set
             {
+                var pending = adaPerubahan;
                 adaPerubahan = value;
-                if (value && Grid.IsHandleCreated)
+                if (!value || pending)
+                    return;
+                if (Grid.IsHandleCreated)
                     Grid.BeginInvoke(new Action(Redraw));
-                else if (value)
+                else
                     Redraw();
             }
         }
