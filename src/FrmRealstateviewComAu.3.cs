@@ -48,7 +48,7 @@ namespace Obsalin
                     {
                         id = 12;
                         AddLog(Sunny.UI.BaseConfig<TranslationText>.Current.ReachedLimitList, Module1.SERT("⬖⬱⬹⬰", 1287924575), true);
-                        await GetList();
+                        if (await GetList() == null) return;
                         GetDetail();
                         return;
                     }
@@ -59,7 +59,7 @@ namespace Obsalin
                         id = 11;
                         Session.IsStopScroll = true;
                         AddLog(string.Format(Module1.SERT("", 101766103), Sunny.UI.BaseConfig<TranslationText>.Current.ReachedLimitScroll, Session.ScrollKe), Module1.SERT("", 638581289), true);
-                        await GetList();
+                        if (await GetList() == null) return;
                         GetDetail();
                         return;
                     }
@@ -75,6 +75,7 @@ namespace Obsalin
 
                 id = 13;
                 List<HtmlElement> value8 = await GetList();
+                if (value8 == null) return;
                 List<HtmlElement> value9 = value8;
                 int value6 = value9.Count;
 

@@ -62,10 +62,9 @@ namespace Obsalin
             //页数改变之后，继续执行循环页面向下滚动 
             for (int i = 0; i < 50; i++)
             {
-                // Each of the 50 passes registers a scrollBy script for new documents, stepping
-                // one tenth of the browser width. For example, a width of 1200 gives 120 px per
-                // registered script.
-                await nBrowser.sendCommand("Page.addScriptToEvaluateOnNewDocument", new { source = "window.scrollBy(0," + (nBrowser.Width / 10) + ");" });
+                // Each of the 50 passes scrolls the current page down by one tenth of the browser
+                // width. For example, a width of 1200 gives 120 px a pass.
+                await nBrowser.sendCommand("Runtime.evaluate", new { expression = "window.scrollBy(0," + (nBrowser.Width / 10) + ");" });
                 await Task.Delay(3);
             }
             //分页站位节点
@@ -92,9 +91,9 @@ namespace Obsalin
             //最大页面数量
             var page_on = pagination.InnerText.Split('-')[1];
             // The pagination text is split on '-', giving the current page first and the maximum
-            // second. A value like "4-5" counts as the last page here. Text without '-' makes the
+            // second. A value like "5-5" counts as the last page here. Text without '-' makes the
             // split indexing throw, and a non-numeric second part makes Convert.ToInt32 throw.
-            if (page_no == (Convert.ToInt32(page_on) - 1).ToString())
+            if (page_no == Convert.ToInt32(page_on).ToString())
             {
                 base.m_Cts.Add(new CancellationTokenSource());
                 if (await m_CD.UploadJson(base.m_Cts.LastOrDefault().Token, gridHandle.SelectedItem.ToString(), Obsalin.Entities.TInterfaceType.gzip_upload2))
@@ -127,8 +126,8 @@ namespace Obsalin
                 return;
             }
             await Task.Delay(1000);
-            // The next button is found by its inner text containing "pager-next".
-            var button_next = (await nBrowser.GetElementsByTagNameAsync("button")).Where(x => x.InnerText.ToLower().Contains("pager-next"));
+            // The next button is found by its HTML (attributes or text) containing "pager-next".
+            var button_next = (await nBrowser.GetElementsByTagNameAsync("button")).Where(x => x.OuterHTML.ToLower().Contains("pager-next"));
             if (button_next == null || !button_next.Any())
             {
                 base.m_Cts.Add(new CancellationTokenSource());
@@ -205,11 +204,12 @@ namespace Obsalin
                         //循环取出其他属性的产生方法
                         foreach (var y in x)
                         {
+                            var link = (y.dataset["url"].Split('?')[0]).StartsWith("/") ? "https://www.realestate.com.au" + y.dataset["url"].Split('?')[0] : y.dataset["url"].Split('?')[0];
                             //重复属性
-                            if (m_Store.Find(Z => Z == y.dataset["url"]) != null)
+                            if (m_Store.Find(Z => Z == link) != null)
                                 continue;
                             //不重复添加属性
-                            m_Store.Add(((y.dataset["url"].Split('?')[0]).StartsWith("/") ? "https://www.realestate.com.au" + y.dataset["url"].Split('?')[0] : y.dataset["url"].Split('?')[0]));
+                            m_Store.Add(link);
                         }
                     });
 

@@ -17,11 +17,11 @@ namespace Obsalin.Tests
 {
     public class CrawlTests
     {
-        /// <summary>A listing page: an article without a link, then five with relative detail links.</summary>
+        /// <summary>A listing page: an article without a link, then five with a relative detail link twice.</summary>
         private static string Page(string name, int articles, string extra = "", string reason = "reason")
         {
             var html = "<article data-note='href detail'><span>no link</span></article>" + string.Concat(Enumerable.Range(1, articles - 1)
-                .Select(i => $"<article><a href='#' data-url='/{name}-detail-{i}?from=list'>{reason}</a></article>"));
+                .Select(i => $"<article><a href='#' data-url='/{name}-detail-{i}?from=list'>{reason}</a><a href='#' data-url='/{name}-detail-{i}'>photo</a></article>"));
             File.WriteAllText(name + ".html", "<html><body>" + html + extra + "</body></html>");
             return Path.GetFullPath(name + ".html");
         }
@@ -63,14 +63,15 @@ namespace Obsalin.Tests
                 var server = Serve(out var address);
                 try
                 {
-                    var first = Page("a1", 6, "<div id='paginationPlaceholder'>1-3</div><button data-sw8='7' data-url='a2.html'>pager-next</button>");
-                    Page("a2", 6, "<div id='paginationPlaceholder'>2-3</div>");
+                    var slow = Page("slow", 1);
+                    var first = Page("a1", 6, "<div id='paginationPlaceholder'>1-2</div><button class='pager-next' data-sw8='7' data-url='a2.html'>Next</button>");
+                    Page("a2", 6, "<div id='paginationPlaceholder'>2-2</div>");
                     var second = Page("b1", 6);
                     var form = new FrmRealstateviewComAu();
                     form.Show();
                     form.m_CD.Server = address;
                     form.Session.Cfg.IntervalListMin = form.Session.Cfg.IntervalListMax = 0;
-                    form.Session.Cfg.FilterUrls = first + "\n" + second;
+                    form.Session.Cfg.FilterUrls = string.Join("\n", slow, first, second);
                     form.SetupBrowser();
                     form.BtnProses_Click1(form, EventArgs.Empty);
 
@@ -83,6 +84,7 @@ namespace Obsalin.Tests
                     Assert.Equal(new[] { Links("a1"), Links("a2"), Links("b1") }, links);
                     var uploads = received.Where(r => (string)r["path"] == "/gzip_upload2").Select(r => (string)r["body"]["url"]);
                     Assert.Equal(new[] { first, second }, uploads);
+                    Assert.Equal(new[] { "Runtime.evaluate" }, form.nBrowser.Commands.Select(c => c.Key).Distinct());
                 }
                 finally
                 {
@@ -115,6 +117,25 @@ namespace Obsalin.Tests
                 await Until(() => form.url == next, 10);
                 Assert.True(DateTime.Now - started > TimeSpan.FromSeconds(10));
                 Assert.Equal(new[] { next }, Get<ListBox>(form, "gridHandle").Items.Cast<string>());
+            });
+        }
+
+        [Fact]
+        public void AListTimeoutAfterTheScrollLimitMovesOnWithoutStopping()
+        {
+            Run(async () =>
+            {
+                var one = Page("one", 1);
+                var form = new FrmRealstateviewComAu();
+                form.Show();
+                form.Session.Cfg.FilterUrls = one + "\n" + one;
+                form.SetupBrowser();
+                form.Session.IsStopScroll = form.Session.IsProcessing = true;
+
+                await form.Browser.InitDriver(one);
+                await Until(() => !form.Session.IsProcessing, 20);
+
+                Assert.Empty(Get<ListBox>(form, "gridHandle").Items);
             });
         }
 
