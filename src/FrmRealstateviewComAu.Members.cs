@@ -90,11 +90,11 @@ namespace Obsalin
 
         public void ShowWaiting(int seconds)
         {
-            t30000000(string.Format(BaseConfig<TranslationText>.Current.Waiting, seconds));
+            ShowStatus(string.Format(BaseConfig<TranslationText>.Current.Waiting, seconds));
         }
 
         /// <summary>Shows the status.</summary>
-        public void t30000000(string message)
+        public void ShowStatus(string message)
         {
             LblStatus.Text = message;
         }
@@ -106,7 +106,7 @@ namespace Obsalin
             timerSaveSetting.Stop();
             m_Cts.ForEach(cts => cts.Cancel());
             m_Cts.Clear();
-            t30000000(BaseConfig<TranslationText>.Current.Stopped);
+            ShowStatus(BaseConfig<TranslationText>.Current.Stopped);
             SaveSession(true);
         }
 

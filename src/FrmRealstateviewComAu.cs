@@ -49,7 +49,7 @@ namespace Obsalin
                     }));
                     return null;
                 }
-                t30000000("本次未获取到列表汇总信息,正在尝试重新获取第" + CrawdGlobal.CallTime("www.realestate.com.au") + "次数据");
+                ShowStatus("本次未获取到列表汇总信息,正在尝试重新获取第" + CrawdGlobal.CallTime("www.realestate.com.au") + "次数据");
                 await Task.Delay(1);
             }
             return LiStore;
@@ -179,7 +179,7 @@ namespace Obsalin
             // again. Only the Timeout check above ends this repetition.
             if (Li.FindAll(x => x.OuterHTML.ToLower().Contains("reason")).Count == 0)
             {
-                t30000000("本次未获取到详情链接页面信息,正在尝试重新获取第" + CrawdGlobal.CallTime("www.realestate.com.au") + "次数据");
+                ShowStatus("本次未获取到详情链接页面信息,正在尝试重新获取第" + CrawdGlobal.CallTime("www.realestate.com.au") + "次数据");
                 GetDetail();
                 return;
             }
