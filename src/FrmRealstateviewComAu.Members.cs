@@ -40,8 +40,6 @@ namespace Obsalin
 
         public WebView2DevToolsContext Driver => Browser?.Driver;
 
-        public WebView2DevToolsContext nBrowser => Driver;
-
         public FrmRealstateviewComAu()
         {
             InitializeComponent();

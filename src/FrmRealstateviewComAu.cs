@@ -33,7 +33,7 @@ namespace Obsalin
             // Polls until more than one article element exists, so a single article does not count
             // as a loaded list. Each pass waits only 1 ms, so how long this waits depends on
             // CrawdGlobal.Timeout with 5 and the site key.
-            while ((LiStore = await nBrowser.GetElementsByTagNameAsync("article")).Count <= 1)
+            while ((LiStore = await Driver.GetElementsByTagNameAsync("article")).Count <= 1)
             {
                 // On timeout the queue head is removed and the timer handler is called directly,
                 // so the next URL starts here. A null return means the caller must not move the
@@ -64,11 +64,11 @@ namespace Obsalin
             {
                 // Each of the 50 passes scrolls the current page down by one tenth of the browser
                 // width. For example, a width of 1200 gives 120 px a pass.
-                await nBrowser.sendCommand("Runtime.evaluate", new { expression = "window.scrollBy(0," + (nBrowser.Width / 10) + ");" });
+                await Driver.sendCommand("Runtime.evaluate", new { expression = "window.scrollBy(0," + (Driver.Width / 10) + ");" });
                 await Task.Delay(3);
             }
             //分页站位节点
-            var pagination = await nBrowser.GetElementByIdAsync("paginationPlaceholder");
+            var pagination = await Driver.GetElementByIdAsync("paginationPlaceholder");
             if (pagination == null)
             {
                 // No pagination element ends this URL. The queue advances only when the upload
@@ -127,7 +127,7 @@ namespace Obsalin
             }
             await Task.Delay(1000);
             // The next button is found by its HTML (attributes or text) containing "pager-next".
-            var button_next = (await nBrowser.GetElementsByTagNameAsync("button")).Where(x => x.OuterHTML.ToLower().Contains("pager-next"));
+            var button_next = (await Driver.GetElementsByTagNameAsync("button")).Where(x => x.OuterHTML.ToLower().Contains("pager-next"));
             if (button_next == null || !button_next.Any())
             {
                 base.m_Cts.Add(new CancellationTokenSource());
@@ -145,7 +145,7 @@ namespace Obsalin
             }
             var p = button_next.FirstOrDefault();
             // The click target is the node id read from the "SW8" data attribute.
-            await nBrowser.NodeClick(Convert.ToInt32(p.dataset["SW8"]));
+            await Driver.NodeClick(Convert.ToInt32(p.dataset["SW8"]));
         }
         /// <summary>
         /// 获取列表房屋详情链接并对列表每条房屋类型进行分类

@@ -84,7 +84,7 @@ namespace Obsalin.Tests
                     Assert.Equal(new[] { Links("a1"), Links("a2"), Links("b1") }, links);
                     var uploads = received.Where(r => (string)r["path"] == "/gzip_upload2").Select(r => (string)r["body"]["url"]);
                     Assert.Equal(new[] { first, second }, uploads);
-                    Assert.Equal(new[] { "Runtime.evaluate" }, form.nBrowser.Commands.Select(c => c.Key).Distinct());
+                    Assert.Equal(new[] { "Runtime.evaluate" }, form.Driver.Commands.Select(c => c.Key).Distinct());
                 }
                 finally
                 {
