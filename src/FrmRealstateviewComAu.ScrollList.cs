@@ -25,14 +25,14 @@ namespace Obsalin
                 if (!Session.IsStopScroll)
                 {
                     id = 3;
-                    int value0 = new RandomGenerator().RandomNumber(Session.Cfg.IntervalListMin, Session.Cfg.IntervalListMax);
-                    ShowWaiting(value0);
-                    await System.Threading.Tasks.Task.Delay(value0 * 1000);
+                    int listWait = new RandomGenerator().RandomNumber(Session.Cfg.IntervalListMin, Session.Cfg.IntervalListMax);
+                    ShowWaiting(listWait);
+                    await System.Threading.Tasks.Task.Delay(listWait * 1000);
 
                     id = 6;
-                    HtmlElement value1 = await WebView2Helper.FindElementSafe(this.Driver, Module1.SERT("œœœœœœœœœœœœœœœœœœœœœœœœ", 1475561487), true);
+                    HtmlElement noResult = await WebView2Helper.FindElementSafe(this.Driver, Module1.SERT("œœœœœœœœœœœœœœœœœœœœœœœœ", 1475561487), true);
 
-                    if (value1 != null)
+                    if (noResult != null)
                     {
                         id = 7;
                         StopScrape();
@@ -42,9 +42,9 @@ namespace Obsalin
                     }
 
                     id = 11;
-                    HtmlElement value4 = await WebView2Helper.FindElementSafe(this.Driver, Module1.SERT("œœœœœœœœœœœœ", 1899971420), true);
+                    HtmlElement loadMore = await WebView2Helper.FindElementSafe(this.Driver, Module1.SERT("œœœœœœœœœœœœ", 1899971420), true);
 
-                    if (value4 == null)
+                    if (loadMore == null)
                     {
                         id = 12;
                         AddLog(Sunny.UI.BaseConfig<TranslationText>.Current.ReachedLimitList, Module1.SERT("⬖⬱⬹⬰", 1287924575), true);
@@ -67,25 +67,24 @@ namespace Obsalin
                     if (!Session.IsProcessing) return;
 
                     id = 12;
-                    if (value4 != null)
+                    if (loadMore != null)
                     {
-                        await value4.ScrollIntoViewIfNeededAsync();
+                        await loadMore.ScrollIntoViewIfNeededAsync();
                     }
                 }
 
                 id = 13;
-                List<HtmlElement> value8 = await GetList();
-                if (value8 == null) return;
-                List<HtmlElement> value9 = value8;
-                int value6 = value9.Count;
+                List<HtmlElement> listings = await GetList();
+                if (listings == null) return;
+                int listingCount = listings.Count;
 
                 if (Session.IsDebug)
                 {
-                    AddLog(string.Format(Module1.SERT("", 322798841), Session.Page, value6, Session.Targets.Count), Module1.SERT("젶접젙점", 1062914175), true);
+                    AddLog(string.Format(Module1.SERT("", 322798841), Session.Page, listingCount, Session.Targets.Count), Module1.SERT("젶접젙점", 1062914175), true);
                 }
 
                 id = 14;
-                if (value6 > 0)
+                if (listingCount > 0)
                 {
                     id = 15;
                     await GetList();
@@ -93,7 +92,7 @@ namespace Obsalin
                     if (!Session.IsProcessing) return;
 
                     id = 16;
-                    HtmlElement lastListing = value9.LastOrDefault();
+                    HtmlElement lastListing = listings.LastOrDefault();
                     if (lastListing != null)
                     {
                         await lastListing.ScrollIntoViewIfNeededAsync();
@@ -109,9 +108,9 @@ namespace Obsalin
                     }
 
                     id = 18;
-                    HtmlElement value10 = await WebView2Helper.WaitElementSafe(this.Driver, Module1.SERT("œÂϖۅߞ㦺襎땗츯MƆΔنՎܸਔٖҔĦ῜Ұढ़ៅۙخަݠألѶДቱԩݾΩƭ쪎ёԫя곈㠯ܗᐳެ۽ࢲݽޥݻ幨۟줺графࣺϾݠۆ۟ڐݰԜޚ욑ฎߦࣧຍڣ࢘", 465173228), true, 30000);
+                    HtmlElement nextPageLink = await WebView2Helper.WaitElementSafe(this.Driver, Module1.SERT("œÂϖۅߞ㦺襎땗츯MƆΔنՎܸਔٖҔĦ῜Ұढ़ៅۙخަݠألѶДቱԩݾΩƭ쪎ёԫя곈㠯ܗᐳެ۽ࢲݽޥݻ幨۟줺графࣺϾݠۆ۟ڐݰԜޚ욑ฎߦࣧຍڣ࢘", 465173228), true, 30000);
 
-                    if (value10 == null)
+                    if (nextPageLink == null)
                     {
                         Session.IsStopScroll = true;
                         GetDetail();
@@ -119,29 +118,29 @@ namespace Obsalin
                     }
 
                     id = 20;
-                    if (value6 >= 3)
+                    if (listingCount >= 3)
                     {
                         Session.Page += 1;
                         Session.ScrollKe = 1;
 
                         id = 21;
-                        if (value10 != null)
+                        if (nextPageLink != null)
                         {
                             id = 22;
-                            int value11 = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                            ShowWaiting(value11);
-                            await System.Threading.Tasks.Task.Delay(value11 * 1000);
+                            int waitBeforeClick = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                            ShowWaiting(waitBeforeClick);
+                            await System.Threading.Tasks.Task.Delay(waitBeforeClick * 1000);
 
                             if (!Session.IsProcessing) return;
 
                             id = 23;
                             AddLog(string.Format(Module1.SERT("", 976774627), Sunny.UI.BaseConfig<TranslationText>.Current.GoToPage, Session.Page), Module1.SERT("", 44250280), true);
-                            await value10.EvaluateFunctionAsync(Module1.SERT("", 1879860395));
+                            await nextPageLink.EvaluateFunctionAsync(Module1.SERT("", 1879860395));
 
                             id = 24;
-                            int value12 = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                            ShowWaiting(value12);
-                            await System.Threading.Tasks.Task.Delay(value12 * 1000);
+                            int waitAfterClick = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                            ShowWaiting(waitAfterClick);
+                            await System.Threading.Tasks.Task.Delay(waitAfterClick * 1000);
                         }
                         else
                         {
