@@ -105,7 +105,7 @@ namespace Obsalin
             this.ClientSize = new System.Drawing.Size(580, 500);
             this.Controls.Add(this.Tab1);
             this.Tab1.BringToFront();
-            this.Load += new System.EventHandler(this.FrmZooplaCoUkSetting_Load);
+            this.Load += new System.EventHandler(this.FrmRealstateviewComAuSetting_Load);
         }
 
         private static void Place(Control parent, Control control, int x, int y, int width)

@@ -67,7 +67,7 @@ namespace Obsalin
                 SetFilterPhoneInitial();
         }
 
-        private void FrmZooplaCoUkSetting_Load(object sender, EventArgs e)
+        private void FrmRealstateviewComAuSetting_Load(object sender, EventArgs e)
         {
             SetCfg(Session.Cfg);
             SdhInit = true;
