@@ -42,7 +42,7 @@ namespace Obsalin
                     Result.AdaPerubahan = true;
 
 
-                    FrmMenu.SyncAccountAkunListing(Account, (Result.Datas.Count).ToString());
+                    FrmMenu.SyncAccountAkunListing(Account, Result.Datas.Count.ToString());
 
 
                     timerSaveSetting.Enabled = true;
@@ -114,10 +114,6 @@ namespace Obsalin
                     await Browser.InitBrowser();
 
                 }
-
-
-                urlAfter = null;
-
             }
 
 

@@ -28,7 +28,7 @@ namespace Obsalin
         public async Task<List<HtmlElement>> GetList()
         {
             bool b = false;
-            List<HtmlElement> LiStore = new List<HtmlElement>();
+            List<HtmlElement> LiStore;
 
             // Polls until more than one article element exists, so a single article does not count
             // as a loaded list. Each pass waits only 1 ms, so how long this waits depends on
